@@ -25,8 +25,9 @@ namespace IISFtpManager.ViewModel
 
     #region Properties
     /// <summary>
-    /// Replacing the collection saves it at once and hooks CollectionChanged so later adds and
-    /// removes are saved too. Edits to a user's own fields do not raise that event.
+    /// Replacing the collection saves it at once (outside read-only mode) and hooks
+    /// CollectionChanged so later adds and removes are saved too. Edits to a user's own fields do
+    /// not raise that event.
     /// </summary>
     public ObservableCollection<FtpUser> FtpUsers
     {
@@ -34,7 +35,7 @@ namespace IISFtpManager.ViewModel
       set
       {
         StaticAppSettings.FtpUserList.FtpUsers = value;
-        StaticAppSettings.UsersListHelper.SaveSettings(StaticAppSettings.FtpUserList);
+        StaticAppSettings.SaveUserList();
         StaticAppSettings.FtpUserList.FtpUsers.CollectionChanged += (sender, args) => StaticAppSettings.SaveUserList();
 
         RaisePropertyChanged(() => this.FtpUsers);

@@ -103,7 +103,8 @@ namespace IISFtpManager.ViewModel
             if (IsReadOnly)
                 return;
 
-            _locator.ManageUser.Initialize(SelectedFtpUser);
+            // The dialog edits a copy, so cancelling leaves the listed user as it was.
+            _locator.ManageUser.Initialize(SelectedFtpUser.ShallowClone());
             OpenDialog openDialog = new OpenDialog(typeof(IISFtpManager.View.ManageUser), _locator.ManageUser);
             Messenger.Default.Send(openDialog);
             if (openDialog.DialogResult == true)
@@ -403,10 +404,10 @@ namespace IISFtpManager.ViewModel
 
         private void OpenSettings_Execute()
         {
-            // The settings are edited on a shallow copy, so cancelling leaves
-            // StaticAppSettings.Settings untouched. Nested reference objects are still shared with
-            // the original.
+            // The settings are edited on a copy, SystemSettings included, so cancelling leaves
+            // StaticAppSettings.Settings untouched.
             Settings settingsToEdit = StaticAppSettings.Settings.ShallowClone();
+            settingsToEdit.SystemSettings = settingsToEdit.SystemSettings.ShallowClone();
             var vm = _locator.Settings;
             vm.Initialize(settingsToEdit);
             OpenDialog openDialog = new OpenDialog(typeof(IISFtpManager.View.Settings), vm);
