@@ -174,7 +174,7 @@ namespace IISFtpManager.Helper
 
         /// <summary>
         /// Runs func on a worker thread and shows busy state around it. If func throws, the busy
-        /// indicator stays on and the exception is held in the returned task.
+        /// indicator is still switched off and the exception is held in the returned task.
         /// </summary>
         public static Task ExecuteOperationAsTask(Func<OperationResult> func, string loadingBarText = null, bool showSuccess = false)
         {
@@ -182,9 +182,15 @@ namespace IISFtpManager.Helper
             {
                 Messenger.Default.Send(new BusyIndicator(true) { Text = loadingBarText });
 
-                var result = func();
-
-                Messenger.Default.Send(new BusyIndicator(false));
+                OperationResult result;
+                try
+                {
+                    result = func();
+                }
+                finally
+                {
+                    Messenger.Default.Send(new BusyIndicator(false));
+                }
 
                 // Failures always show an error box; successes show one only when showSuccess is
                 // set.
@@ -209,9 +215,15 @@ namespace IISFtpManager.Helper
 
                 Messenger.Default.Send(new BusyIndicator(true) { Text = loadingBarText });
 
-                var funcResult = func();
-
-                Messenger.Default.Send(new BusyIndicator(false));
+                OperationResult funcResult;
+                try
+                {
+                    funcResult = func();
+                }
+                finally
+                {
+                    Messenger.Default.Send(new BusyIndicator(false));
+                }
 
                 funcResult.ValidateOperationResult(showSuccess);
             });

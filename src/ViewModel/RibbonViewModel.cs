@@ -33,6 +33,10 @@ namespace IISFtpManager.ViewModel
         /// </summary>
         private FtpUser SelectedFtpUser => _locator.Main.SelectedFtpUser;
         private bool _isReadOnly;
+        /// <summary>
+        /// Built-in Windows account names, lower-cased, that no FTP user may take.
+        /// </summary>
+        private static readonly string[] SystemAccountNames = { "administrator", "gast", "localadmin", "defaultaccount", "admin"};
 
         public bool IsReadOnly
         {
@@ -69,16 +73,16 @@ namespace IISFtpManager.ViewModel
             Messenger.Default.Send(openDialog);
             if (openDialog.DialogResult == true)
             {
-                // The duplicate check is case-sensitive here, unlike the CSV import, so "Max" and
-                // "max" can both be added through this dialog.
-                if (StaticAppSettings.FtpUserList.FtpUsers.Any(x => x.Name == _locator.ManageUser.FtpUser.Name))
+                // The duplicate check ignores case, like the CSV import, because Windows account
+                // names do, so "Max" is rejected when "max" exists.
+                if (StaticAppSettings.FtpUserList.FtpUsers.Any(x => string.Equals(x.Name, _locator.ManageUser.FtpUser.Name, StringComparison.OrdinalIgnoreCase)))
                 {
                     ThreadingHelper.ShowMessageBox("Der Benutzer existiert bereits!", "Fehler", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                     return;
                 }
                 // Names are compared lower-cased against a fixed list of built-in account names,
                 // so "Admin" is rejected just like "admin".
-                if (new[] { "administrator", "gast", "localadmin", "defaultaccount", "admin"}.Contains(_locator.ManageUser.FtpUser.Name.ToLowerInvariant()))
+                if (SystemAccountNames.Contains(_locator.ManageUser.FtpUser.Name.ToLowerInvariant()))
                 {
                     ThreadingHelper.ShowMessageBox("Der Benutzer darf nicht wie Systemaccounts heißen!", "Fehler", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Error);
                     return;
@@ -134,11 +138,11 @@ namespace IISFtpManager.ViewModel
                 return;
             if (System.Windows.MessageBox.Show("Soll der Benutzer wirklich gelöscht werden?", "Löschen?", System.Windows.MessageBoxButton.YesNo, System.Windows.MessageBoxImage.Warning) == System.Windows.MessageBoxResult.Yes)
             {
-                // The selection is captured first, because line 108 changes SelectedFtpUser before
-                // the deferred Windows and folder operations run.
+                // The selection is captured first, because the lines below change SelectedFtpUser
+                // before the deferred Windows and folder operations run.
                 var userToDelete = SelectedFtpUser;
-                // Unlike add, edit and import, this removal is not followed by SaveUserList here.
                 StaticAppSettings.FtpUserList.FtpUsers.Remove(SelectedFtpUser);
+                StaticAppSettings.SaveUserList();
                 // Selects the first remaining user, or null when the list is now empty.
                 _locator.Main.SelectedFtpUser = StaticAppSettings.FtpUserList.FtpUsers.FirstOrDefault();
 
@@ -161,6 +165,7 @@ namespace IISFtpManager.ViewModel
                 // have the users to work on.
                 var usersToDelete = StaticAppSettings.FtpUserList.FtpUsers.ToList().ShallowClone();
                 StaticAppSettings.FtpUserList.FtpUsers.Clear();
+                StaticAppSettings.SaveUserList();
                 // Delete Windows User?
                 ThreadingHelper.ExecuteOperationAsTaskWithConfirmation(() => WindowsUserHelper.DeleteMultipleWindowsUsers(usersToDelete), "Sollen die Windows Benutzer auch direkt gelöscht werden?", true);
 
@@ -200,8 +205,8 @@ namespace IISFtpManager.ViewModel
                     var password = user.Split(';').Last();
                     // Skips names already present, ignoring case, so re-importing the same file
                     // adds nothing. Duplicates within one file are also skipped, because each
-                    // added user is seen by the next check.
-                    if (!StaticAppSettings.FtpUserList.FtpUsers.Any(x =>x.Name?.ToLowerInvariant() == username.ToLowerInvariant()))
+                    // added user is seen by the next check. System account names are skipped too.
+                    if (!StaticAppSettings.FtpUserList.FtpUsers.Any(x =>x.Name?.ToLowerInvariant() == username.ToLowerInvariant()) && !SystemAccountNames.Contains(username.ToLowerInvariant()))
                     {
                         StaticAppSettings.FtpUserList.FtpUsers.Add(new FtpUser()
                         {
@@ -452,9 +457,11 @@ namespace IISFtpManager.ViewModel
 
                     }, operationResult =>
                     {
-                        // Hides the busy indicator and reports success without checking
-                        // operationResult.
+                        // Hides the busy indicator; a failed update shows its error instead of the
+                        // success message.
                         MessengerInstance.Send(new BusyIndicator(false, BusyIndicator.Indicator.MainWindow));
+                        if (!operationResult.ValidateOperationResult(false))
+                            return;
                         MessengerInstance.Send(new ModifyMainWindow(window =>
                         {
                             System.Windows.MessageBox.Show("Neue Version wurde erfolgreich installiert. Sie wird allerdings erst nach einem Neustart aktiv", "Update", System.Windows.MessageBoxButton.OK, System.Windows.MessageBoxImage.Warning);

@@ -1,4 +1,6 @@
+using System;
 using System.IO;
+using GalaSoft.MvvmLight.Messaging;
 using IISFtpManager.Helper;
 using IISFtpManager.Model;
 using Xunit;
@@ -61,6 +63,19 @@ namespace IISFtpManager.Tests
             FolderHelper.CheckIfFolderExtstForUsers();
 
             Assert.False(anna.State.FtpFolderExists);
+        }
+
+        [Fact]
+        public void FailingFolderTaskStillEndsBusyState()
+        {
+            BusyIndicator last = null;
+            Messenger.Default.Register<BusyIndicator>(this, message => last = message);
+
+            var task = ThreadingHelper.ExecuteOperationAsTask(() => throw new IOException("Zugriff verweigert"), "Prüft vorhandene FTP Ordner");
+
+            Assert.Throws<AggregateException>(() => task.Wait());
+            Messenger.Default.Unregister(this);
+            Assert.False(last.Active);
         }
     }
 }
