@@ -138,34 +138,7 @@ namespace IISFtpManager.Helper
         /// </summary>
         public static OperationResult DeleteMultipleFolders(System.Collections.Generic.IEnumerable<FtpUser> ftpUsers)
         {
-            try
-            {
-                var success = "";
-                var failure = "";
-
-                foreach (var ftpUser in ftpUsers)
-                {
-                    var result = DeleteFolder(ftpUser);
-                    if (result.Successful)
-                    {
-                        success += ftpUser.Name + ", ";
-                    }
-                    else
-                    {
-                        failure += ftpUser.Name + " - " + result.ShortMessage + "\n";
-                    }
-                }
-
-                // Always returns a successful result, even when every deletion failed; the
-                // failures appear only in the text.
-                return new OperationResult(string.IsNullOrWhiteSpace(failure)
-                    ? $"Löschen erfolgreich, für folgende Benutzer wurden die Ordner erfolgreich gelöscht:\n{success}"
-                    : $"Löschen teilweise erfolgreich, für folgende Benutzer wurden die Ordner erfolgreich gelöscht:\n{success}\n\nFehler bei:\n{failure}");
-            }
-            catch (Exception exception)
-            {
-                return new OperationResult(exception);
-            }
+            return ftpUsers.ForEachUser(DeleteFolder, "Löschen", "die Ordner erfolgreich gelöscht");
         }
 
     }
