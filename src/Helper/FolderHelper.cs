@@ -10,7 +10,7 @@ namespace IISFtpManager.Helper
 {
     public static class FolderHelper
     {
-        public static OperationResult CheckIfFolderExtstForUsers()
+        public static OperationResult CheckIfFolderExistsForUsers()
         {
             try
             {
@@ -18,7 +18,7 @@ namespace IISFtpManager.Helper
                 // stops the loop and is returned as a failed result.
                 foreach (var ftpUser in StaticAppSettings.FtpUserList.FtpUsers)
                 {
-                    ftpUser.State.FtpFolderExists = CheckIfFolderExstis(ftpUser);
+                    ftpUser.State.FtpFolderExists = CheckIfFolderExists(ftpUser);
                 }
 
                 return new OperationResult();
@@ -29,7 +29,7 @@ namespace IISFtpManager.Helper
             }
         }
 
-        public static bool CheckIfFolderExstis(FtpUser ftpUser)
+        public static bool CheckIfFolderExists(FtpUser ftpUser)
         {
             // Without a configured user path no folder can count as present, so every user is
             // reported as missing.
@@ -54,7 +54,7 @@ namespace IISFtpManager.Helper
                 // Listed before asking, so the dialog names exactly the folders that will be
                 // created.
                 var userWithoutFolders = StaticAppSettings.FtpUserList
-                    .FtpUsers.Where(x => CheckIfFolderExstis(x) == false).Select(x => x.Name).ToList();
+                    .FtpUsers.Where(x => CheckIfFolderExists(x) == false).Select(x => x.Name).ToList();
 
                 if (!userWithoutFolders.Any())
                 {
@@ -75,7 +75,7 @@ namespace IISFtpManager.Helper
                     });
 
                     // Re-checks every user so the state flags match the disk after creation.
-                    CheckIfFolderExtstForUsers();
+                    CheckIfFolderExistsForUsers();
 
                     return new OperationResult($"{userWithoutFolders.Count} Ordner wurden angelegt.");
                 }

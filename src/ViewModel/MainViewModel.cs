@@ -84,7 +84,7 @@ namespace IISFtpManager.ViewModel
         var checkFolderResult = new EasDataTransfer.DTO.Common.OperationResult();
         if (!StaticAppSettings.Settings.ReadOnlyModus && StaticAppSettings.Settings.SystemSettings.SyncFtpFoldersAtStartup)
         {
-          checkFolderResult = FolderHelper.CheckIfFolderExtstForUsers();
+          checkFolderResult = FolderHelper.CheckIfFolderExistsForUsers();
           if (!checkFolderResult.Successful) return checkFolderResult; 
         }
 

@@ -264,16 +264,16 @@ namespace IISFtpManager.ViewModel
             }
         }
 
-        public RelayCommand CheckIfFtpFolederExist =>
-            _checkIfFtpFolederExist ?? (_checkIfFtpFolederExist = new RelayCommand(CheckIfFtpFolederExist_Execute, () => true));
-        private RelayCommand _checkIfFtpFolederExist;
-        private void CheckIfFtpFolederExist_Execute()
+        public RelayCommand CheckIfFtpFolderExist =>
+            _checkIfFtpFolderExist ?? (_checkIfFtpFolderExist = new RelayCommand(CheckIfFtpFolderExist_Execute, () => true));
+        private RelayCommand _checkIfFtpFolderExist;
+        private void CheckIfFtpFolderExist_Execute()
         {
             if (IsReadOnly)
                 return;
             // The last argument differs between the check commands (false) and the changing ones
             // (true). Its meaning lies in ThreadingHelper.
-            ThreadingHelper.ExecuteOperationAsTask(FolderHelper.CheckIfFolderExtstForUsers, "Prüft vorhandene FTP Ordner", false);
+            ThreadingHelper.ExecuteOperationAsTask(FolderHelper.CheckIfFolderExistsForUsers, "Prüft vorhandene FTP Ordner", false);
         }
 
         public RelayCommand CreateMissingFolders =>

@@ -15,13 +15,13 @@ namespace IISFtpManager.Tests
             var anna = AddUser("anna");
             var folder = Path.Combine(StaticAppSettings.Settings.SystemSettings.LocalUserPath, "anna");
 
-            Assert.True(FolderHelper.CheckIfFolderExtstForUsers().Successful);
+            Assert.True(FolderHelper.CheckIfFolderExistsForUsers().Successful);
             Assert.False(anna.State.FtpFolderExists);
 
             Assert.True(FolderHelper.CreateFtpFolder(anna).Successful);
             Assert.True(Directory.Exists(folder));
             anna.State.FtpFolderExists = null;
-            FolderHelper.CheckIfFolderExtstForUsers();
+            FolderHelper.CheckIfFolderExistsForUsers();
             Assert.True(anna.State.FtpFolderExists);
 
             Assert.True(FolderHelper.DeleteFolder(anna).Successful);
@@ -60,7 +60,7 @@ namespace IISFtpManager.Tests
             FolderHelper.CreateFtpFolder(anna);
             StaticAppSettings.Settings.SystemSettings.LocalUserPath = null;
 
-            FolderHelper.CheckIfFolderExtstForUsers();
+            FolderHelper.CheckIfFolderExistsForUsers();
 
             Assert.False(anna.State.FtpFolderExists);
         }
