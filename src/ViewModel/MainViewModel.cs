@@ -16,7 +16,7 @@ namespace IISFtpManager.ViewModel
     private RelayCommand _reloadUsersList;
     private RelayCommand _copyUsername;
     private RelayCommand _copyPassword;
-    private RelayCommand _copyUsernameAndPasword;
+    private RelayCommand _copyUsernameAndPassword;
     #endregion
 
     #region Commands
@@ -148,12 +148,12 @@ namespace IISFtpManager.ViewModel
     {
 	    get
 	    {
-		    return _copyUsernameAndPasword ?? (_copyUsernameAndPasword = new RelayCommand(CopyUsernameAndPasword_Execute,
+		    return _copyUsernameAndPassword ?? (_copyUsernameAndPassword = new RelayCommand(CopyUsernameAndPassword_Execute,
 			    () => SelectedFtpUser != null));
 	    }
     }
 
-    private void CopyUsernameAndPasword_Execute()
+    private void CopyUsernameAndPassword_Execute()
     {
 	    // For the name "ftp1" and the password "abc", the clipboard gets two lines:
 	    // "Benutzername:ftp1" and "Passwort:abc".

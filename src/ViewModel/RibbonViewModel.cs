@@ -58,9 +58,9 @@ namespace IISFtpManager.ViewModel
         /// CanExecute is always true; the read-only check happens inside the handler instead, so
         /// the button stays enabled in read-only mode.
         /// </summary>
-        public RelayCommand AddUser => _addCustomer ?? (_addCustomer = new RelayCommand(AddCustomer_Execute, () => true));
-        private RelayCommand _addCustomer;
-        private void AddCustomer_Execute()
+        public RelayCommand AddUser => _addUser ?? (_addUser = new RelayCommand(AddUser_Execute, () => true));
+        private RelayCommand _addUser;
+        private void AddUser_Execute()
         {
             if (IsReadOnly)
                 return;
