@@ -145,7 +145,7 @@ namespace IISFtpManager.Helper
         {
             // Invoke runs synchronously even when already on the UI thread, so this is safe to
             // call from any thread.
-            Application.Current.Dispatcher.Invoke(new Action(() =>
+            Application.Current.Dispatcher.Invoke(() =>
             {
                 if(Application.Current.MainWindow != null) {
                     Application.Current.MainWindow.IsEnabled = !isWait;
@@ -169,7 +169,7 @@ namespace IISFtpManager.Helper
 
                 // A null override restores each control's own cursor.
                 Mouse.OverrideCursor = isWait ? Cursors.Wait : null;
-            }));
+            });
         }
 
         /// <summary>

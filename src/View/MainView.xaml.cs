@@ -61,8 +61,7 @@ namespace IISFtpManager.View
       // returns.
       Messenger.Default.Register<OpenDialog>(this, message =>
       {
-        Type messageView = message.View;
-        if (messageView != null)
+        if (message.View != null)
         {
           // message.View must be a Window type with a parameterless constructor, or creating or
           // casting it throws.
