@@ -81,17 +81,17 @@ namespace IISFtpManager.ViewModel
     {
       ThreadingHelper.ExecuteOperationAsTask(() =>
       {
-        var checkFolderResult = new EasDataTransfer.DTO.Common.OperationResult();
+        var checkResult = new EasDataTransfer.DTO.Common.OperationResult();
         if (!StaticAppSettings.Settings.ReadOnlyModus && StaticAppSettings.Settings.SystemSettings.SyncFtpFoldersAtStartup)
         {
-          checkFolderResult = FolderHelper.CheckIfFolderExistsForUsers();
-          if (!checkFolderResult.Successful) return checkFolderResult; 
+          checkResult = FolderHelper.CheckIfFolderExistsForUsers();
+          if (!checkResult.Successful) return checkResult; 
         }
 
         if (!StaticAppSettings.Settings.ReadOnlyModus && StaticAppSettings.Settings.SystemSettings.SyncWindowsUserAtStartup)
         {
-          checkFolderResult = WindowsUserHelper.CheckForExistingUsers();
-          if (!checkFolderResult.Successful) return checkFolderResult;
+          checkResult = WindowsUserHelper.CheckForExistingUsers();
+          if (!checkResult.Successful) return checkResult;
         }
       
         return new EasDataTransfer.DTO.Common.OperationResult();
