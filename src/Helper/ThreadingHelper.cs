@@ -180,17 +180,7 @@ namespace IISFtpManager.Helper
         {
             return Task.Factory.StartNew(() =>
             {
-                Messenger.Default.Send(new BusyIndicator(true) { Text = loadingBarText });
-
-                OperationResult result;
-                try
-                {
-                    result = func();
-                }
-                finally
-                {
-                    Messenger.Default.Send(new BusyIndicator(false));
-                }
+                var result = RunWithBusyIndicator(func, loadingBarText);
 
                 // Failures always show an error box; successes show one only when showSuccess is
                 // set.
@@ -213,22 +203,28 @@ namespace IISFtpManager.Helper
                 // A "No" answer ends the task without showing any busy state or message.
                 if (!result) return;
 
-                Messenger.Default.Send(new BusyIndicator(true) { Text = loadingBarText });
-
-                OperationResult funcResult;
-                try
-                {
-                    funcResult = func();
-                }
-                finally
-                {
-                    Messenger.Default.Send(new BusyIndicator(false));
-                }
+                var funcResult = RunWithBusyIndicator(func, loadingBarText);
 
                 funcResult.ValidateOperationResult(showSuccess);
             });
         }
         
+        /// <summary>
+        /// Shows the busy indicator while func runs and switches it off even when func throws.
+        /// </summary>
+        private static OperationResult RunWithBusyIndicator(Func<OperationResult> func, string loadingBarText)
+        {
+            Messenger.Default.Send(new BusyIndicator(true) { Text = loadingBarText });
+            try
+            {
+                return func();
+            }
+            finally
+            {
+                Messenger.Default.Send(new BusyIndicator(false));
+            }
+        }
+
         #endregion
 
     }
